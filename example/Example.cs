@@ -17,28 +17,15 @@ public static class Example
 		PlayerPrefs.SetString ("MoreGameDescription", "More games like this one");
 		PlayerControl player = Scene.Level (new Vector3 (0, 0, 0));
 
-		GA ga = Scene.Add<GA> ("GA");
-		ga.googleAnalytics = ga.gameObject.AddComponent<GoogleAnalyticsV4> ();
-		ga.gameObject.SetActive (true);
-		GameObject api = Scene.Inactive ("API");
-		api.AddComponent<ManagerAds> ();
-		api.AddComponent<QcChartBoots> ();
-		api.SetActive (true);
-		DemoCallQc demo = Scene.Add<DemoCallQc> ("DemoCallQc");
-		demo.BtnShowQcFull = Scene.Button ("BtnShowQcFull");
-		demo.BtnShowQc = Scene.Button ("BtnShowQc");
-		demo.gameObject.SetActive (true);
-		MoreGame more = Scene.Add<MoreGame> ("MoreGame");
-		more.BtnMoreGame = Scene.Button ("BtnMoreGame");
-		more.BtnExit = Scene.Button ("BtnExit");
-		more.Description = new GameObject ("Description").AddComponent<Text> ();
-		more.gameObject.SetActive (true);
+		GA ga = Scene.Analytics ();
+		DemoCallQc demo = Scene.AdButtons (true);
+		MoreGame more = Scene.MoreGame ();
 		GaSceans sceans = Scene.Add<GaSceans> ("GaSceans");
 		sceans.sceanName = GaSceans.NameSceans.GamePlay;
 		sceans.gameObject.SetActive (true);
-		Scene.Add<QcTime> ("QcTime").gameObject.SetActive (true);
-		Scene.Add<PubNotification> ("PubNotification").gameObject.SetActive (true);
-		Scene.Add<FacebookController> ("FacebookController").gameObject.SetActive (true);
+		new GameObject ("QcTime").AddComponent<QcTime> ();
+		new GameObject ("PubNotification").AddComponent<PubNotification> ();
+		new GameObject ("FacebookController").AddComponent<FacebookController> ();
 		ButtonControl share = Scene.ButtonControl (KeyCode.Space);
 		share.OnClickEvent.AddListener (FacebookController.Ins.ShareLink);
 
@@ -46,7 +33,7 @@ public static class Example
 		Scene.Spawn<FishControl> ("enemy", Scene.Fish (), new Vector3 (3, 0, 0));
 		Scene.Spawn<FlowerControl> ("enemy", Scene.Flower (), new Vector3 (6, 0, 0));
 		Scene.Spawn<MasterControl> ("enemy", Scene.Master (), new Vector3 (9, 0, 0));
-		Scene.Spawn<bossMap4> ("enemy", Scene.Boss (), new Vector3 (1.9f, 0, 0)).OnTriggerEnter2D (Scene.Collider ("ac"));
+		Scene.Spawn<bossMap4> ("enemy", Scene.Boss (), new Vector3 (1.9f, 0, 0)).gameObject.SendMessage ("OnTriggerEnter2D", Scene.Collider ("ac"));
 
 		Host.Play (3);
 		item.gameObject.SendMessage ("OnTriggerEnter2D", player.GetComponent<Collider2D> ());

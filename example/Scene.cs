@@ -111,6 +111,39 @@ public static class Scene
 		return new GameObject (name).AddComponent<Button> ();
 	}
 
+	public static GA Analytics ()
+	{
+		GA ga = Add<GA> ("GA");
+		ga.googleAnalytics = ga.gameObject.AddComponent<GoogleAnalyticsV4> ();
+		ga.gameObject.SetActive (true);
+		return ga;
+	}
+
+	// The "API" object, with or without QcChartBoots, and the DemoCallQc screen with its buttons.
+	public static DemoCallQc AdButtons (bool chartboost)
+	{
+		GameObject api = Inactive ("API");
+		api.AddComponent<ManagerAds> ();
+		if (chartboost)
+			api.AddComponent<QcChartBoots> ();
+		api.SetActive (true);
+		DemoCallQc demo = Add<DemoCallQc> ("DemoCallQc");
+		demo.BtnShowQcFull = Button ("BtnShowQcFull");
+		demo.BtnShowQc = Button ("BtnShowQc");
+		demo.gameObject.SetActive (true);
+		return demo;
+	}
+
+	public static MoreGame MoreGame ()
+	{
+		MoreGame more = Add<MoreGame> ("MoreGame");
+		more.BtnMoreGame = Button ("BtnMoreGame");
+		more.BtnExit = Button ("BtnExit");
+		more.Description = new GameObject ("Description").AddComponent<Text> ();
+		more.gameObject.SetActive (true);
+		return more;
+	}
+
 	// A ButtonControl with the "Animation" child that draws its looks.
 	public static ButtonControl ButtonControl (KeyCode key)
 	{
