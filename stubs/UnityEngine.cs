@@ -32,9 +32,9 @@ namespace UnityEngine
 		public static T Instantiate<T> (T original) where T : Object
 		{
 			Component component = original as Component;
-			GameObject source = component == null ? (GameObject)(Object)original : component.gameObject;
+			GameObject source = component is null ? (GameObject)(Object)original : component.gameObject;
 			GameObject copy = Copy (source, null);
-			return (T)(component == null ? copy : (Object)copy.components [source.components.IndexOf (component)]);
+			return (T)(component is null ? copy : (Object)copy.components [source.components.IndexOf (component)]);
 		}
 
 		static GameObject Copy (GameObject source, Transform parent)

@@ -18,6 +18,7 @@ public class GameTests
 	{
 		Host.NewScene ();
 		PlayerPrefs.DeleteAll ();
+		// An interstitial that an earlier test left loaded is shown, so that none is loaded.
 		AdMobAndroid.displayInterstital ();
 		player = Scene.Level (new Vector3 (0, 0, 0));
 	}
