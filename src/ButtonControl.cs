@@ -85,12 +85,12 @@ public class ButtonControl : MonoBehaviour,IPointerUpHandler , IPointerEnterHand
 	/// <summary>
 	/// 按钮的原始缩放比例
 	/// </summary>
-	private Vector2 _normalScale;
+	private Vector3 _normalScale;
 	
 	/// <summary>
 	/// 按钮点击之后的缩放比例
 	/// </summary>
-	private Vector2 _pressScale;
+	private Vector3 _pressScale;
 	
 	/// <summary>
 	/// 用于渲染按钮3种状态的图片
@@ -103,7 +103,7 @@ public class ButtonControl : MonoBehaviour,IPointerUpHandler , IPointerEnterHand
 		_render.color = NormalColor;
 		_render.sprite = NormalSprite;
 		_normalScale = transform.localScale;
-		// The pressed scale is 90% of the scale at Start, so (1,1) becomes (0.9,0.9).
+		// The pressed scale is 90% of the scale at Start, so (1,1,1) becomes (0.9,0.9,0.9).
 		_pressScale = _normalScale * 0.9f;
 	}
 

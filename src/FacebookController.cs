@@ -143,7 +143,7 @@ public class FacebookController : MonoBehaviour
         {
             foreach (object name in result.ResultList)
             {
-                GameObject go = Instantiate(new GameObject());
+                GameObject go = new GameObject();
                 go.transform.parent = GameObject.Find("Grid").transform;
                 go.AddComponent<Text>().text = name.ToString();
             }

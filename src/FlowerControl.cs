@@ -12,6 +12,7 @@ public class FlowerControl : ItemBase {
 	bool hoadie;
 	void Start () {
 		ani = GetComponent<Animator> ();
+		CancelInvoke ("RandomAni");
 		InvokeRepeating ("RandomAni", 0, 3);
 		
 	}
@@ -95,6 +96,9 @@ public class FlowerControl : ItemBase {
 	}
 	public void FlowerDie()
 	{
+		if (hoadie) {
+			return;
+		}
 		if (healthy <= 0) {
 			PlayerControl.Instance.anDiem (150);
 			hoadie = true;

@@ -141,10 +141,14 @@ public class GameTests
 	[Fact]
 	public void FlowerFacesShootsStrikesAndDies ()
 	{
+		// With seed 3 the first RandomAni draws 2 and stays still; a second run in the same frame
+		// would draw 6 and move the flower.
+		UnityEngine.Random.InitState (3);
 		FlowerControl flower = Scene.Spawn<FlowerControl> ("enemy", Scene.Flower (), new Vector3 (-1, 0, 0));
 		Animator animator = flower.GetComponent<Animator> ();
 		Host.Play (2 * Host.Step);
 		Assert.Equal ((new Vector3 (-1, 1, 1), "FlowerDanh"), (flower.transform.localScale, animator.state));
+		Assert.Equal (Vector2.zero, flower.GetComponent<Rigidbody2D> ().velocity);
 
 		SpawnPool bullets = PoolManager.Pools ["danE"];
 		for (int seed = 0; seed < 20; seed++) {
@@ -169,6 +173,8 @@ public class GameTests
 		for (int i = 0; i < 30; i++)
 			flower.FlowerDie ();
 		Assert.Equal (0, player.diem);
+		flower.FlowerDie ();
+		// A hit after death scores nothing more.
 		flower.FlowerDie ();
 		Host.Play (Host.Step);
 		Assert.Equal ((150, "FlowerDie"), (player.diem, animator.state));
