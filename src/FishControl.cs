@@ -6,18 +6,18 @@ public class FishControl : MonoBehaviour {
 	// Use this for initialization
 	public float speed;
 	Rigidbody2D _rigid;
-	bool feeddie;
+	bool fishdie;
 	void Start () {
 		_rigid = GetComponent<Rigidbody2D> ();
 	}
 	void OnEnable()
 	{
 		GetComponent<SpriteRenderer> ().color = Color.white;
-		feeddie = false;
+		fishdie = false;
 	}
 	void OnTriggerEnter2D(Collider2D other)
 	{
-		if(other.tag== "vachamp" && PlayerControl.Instance.playerDie==false && !feeddie)
+		if(other.tag== "vachamp" && PlayerControl.Instance.playerDie==false && !fishdie)
 		{
 			PlayerControl.Instance.PlayerDie();
 			PoolManager.Pools["enemy"].Despawn (transform);
@@ -36,7 +36,7 @@ public class FishControl : MonoBehaviour {
 	}
 	public void FishDie()
 	{
-		if (feeddie) {
+		if (fishdie) {
 			return;
 		}
         PoolManager.Pools
@@ -47,7 +47,7 @@ public class FishControl : MonoBehaviour {
 		PlayerControl.Instance.anDiem (100);
 
         GetComponent<SpriteRenderer>().color = Color.green;
-        feeddie = true;
+        fishdie = true;
       
 	}
 }
