@@ -39,8 +39,7 @@ public class FishControl : MonoBehaviour {
 		if (fishdie) {
 			return;
 		}
-        PoolManager.Pools
-            ["Explosion"].Spawn(PlayerControl.Instance.EffectDanP2, new Vector3(transform.position.x,transform.position.y,transform.position.z), Quaternion.identity);
+        PoolManager.Pools["Explosion"].Spawn(PlayerControl.Instance.EffectDanP2, transform.position, Quaternion.identity);
 
         _rigid.velocity = Vector2.zero;
 		_rigid.AddForce (new Vector2 (0, 200));
