@@ -16,7 +16,7 @@ public class bossMap4 : ItemBase
 
     void OnEnable ()
     {
-        material.color = new Color(1, 1, 1, 1);
+        material.color = Color.white;
         check = false;
         health = 80;
         left = false;
@@ -225,12 +225,12 @@ public class bossMap4 : ItemBase
         {
             if (count <= 0)
             {
-                material.color = new Color(1, 1, 1, 1);
+                material.color = Color.white;
                 break;
             }
             else if (check)
             {
-                material.color = new Color(1, 1, 1, 1);
+                material.color = Color.white;
             }
             else
             {
